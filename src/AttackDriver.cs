@@ -16,11 +16,11 @@ public class AttackDriver : BaseDriver
 
     public void AttackStart(){
         type = DriverType.ATTACKER;
-        // Speed is set before BaseDriverStart so the first route leg already runs at this speed.
-        agent.speed = 2.5f;
 
         BaseDriverStart();
-        // Avoidance priority is set after BaseDriverStart because agent is only assigned there.
+        // Speed and avoidance priority are set after BaseDriverStart because agent is only assigned
+        // there. No frame passes between the two, so the first route leg already runs at this speed.
+        agent.speed = 2.5f;
         agent.avoidancePriority = 19;
     }
 

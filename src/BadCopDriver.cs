@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.AI;
 
 /// <summary>
-/// BadCopStart is private and called from nowhere shown, so agent may stay unset.
+/// Bad cop. Manager calls BadCopStart once at scene start, which assigns agent and the route.
 /// </summary>
 public class BadCopDriver : BaseDriver
 {
-    void BadCopStart(){
+    public void BadCopStart(){
         BaseDriverStart();
 
     }

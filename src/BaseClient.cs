@@ -74,8 +74,8 @@ public class BaseClient : MonoBehaviour
             timer -= Time.deltaTime;
         }
 
-        // Timers at or below zero wait here until they drop strictly below zero.
-        if(timer < 0){
+        // A timer that reaches zero places the order.
+        if(timer <= 0){
             NewOrder();
         }
 

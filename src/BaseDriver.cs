@@ -95,8 +95,8 @@ public class BaseDriver : MonoBehaviour
     }
 
     string DriverStatus(){
-        // Exact equality: gas that skips past zero to a negative value never reads "No Gas".
-        if(CurrentGas == 0){
+        // Gas keeps dropping past zero, so anything at or below zero reads "No Gas".
+        if(CurrentGas <= 0){
             return Status[0];
         }
         // The 35% threshold is 35 gas with the default total of 100.

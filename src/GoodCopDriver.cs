@@ -2,12 +2,12 @@ using UnityEngine;
 using UnityEngine.AI;
 
 /// <summary>
-/// GoodCopStart is private and called from nowhere shown, so agent may stay unset.
+/// Good cop. Manager calls GoodCopStart once at scene start, which assigns agent and the route.
 /// </summary>
 public class GoodCopDriver : BaseDriver
 {
     
-    void GoodCopStart(){
+    public void GoodCopStart(){
         BaseDriverStart();
     }
     // Update is called once per frame

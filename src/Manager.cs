@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Scene bootstrap. It finds the objects under Houses, Traffic, Drivers, Attackers and Defenders by
-/// name, then sets Owner and calls each start method.
+/// Scene bootstrap. It finds the objects under Houses, Traffic, Drivers, Attackers, Defenders,
+/// GoodCops and BadCops by name, then sets Owner and calls each start method.
 /// </summary>
 public class Manager : MonoBehaviour
 {
@@ -56,7 +56,7 @@ public class Manager : MonoBehaviour
             }
         }
 
-        // Traffic is optional. The other groups below are required.
+        // Traffic is optional, as are the cops at the end. The other groups below are required.
         if(GameObject.Find("Traffic")){
             tDrivers = new TrafficDriver[GameObject.Find("Traffic").transform.childCount];
             for(int i = 0; i < GameObject.Find("Traffic").transform.childCount; i++){
@@ -102,6 +102,28 @@ public class Manager : MonoBehaviour
                 dDrivers[i].Owner = this;
                 dDrivers[i].DefenseStart();
             }   
+        }
+
+        //Cops
+        if(GameObject.Find("GoodCops")){
+            gcDrivers = new GoodCopDriver[GameObject.Find("GoodCops").transform.childCount];
+            for(int i = 0; i < GameObject.Find("GoodCops").transform.childCount; i++){
+                if(GameObject.Find("GoodCops").transform.GetChild(i).GetComponent<GoodCopDriver>()){
+                    gcDrivers[i] = GameObject.Find("GoodCops").transform.GetChild(i).GetComponent<GoodCopDriver>();
+                    gcDrivers[i].Owner = this;
+                    gcDrivers[i].GoodCopStart();
+                }
+            }
+        }
+        if(GameObject.Find("BadCops")){
+            bcDrivers = new BadCopDriver[GameObject.Find("BadCops").transform.childCount];
+            for(int i = 0; i < GameObject.Find("BadCops").transform.childCount; i++){
+                if(GameObject.Find("BadCops").transform.GetChild(i).GetComponent<BadCopDriver>()){
+                    bcDrivers[i] = GameObject.Find("BadCops").transform.GetChild(i).GetComponent<BadCopDriver>();
+                    bcDrivers[i].Owner = this;
+                    bcDrivers[i].BadCopStart();
+                }
+            }
         }
 
        

@@ -98,7 +98,7 @@ public class NetworkManager : MonoBehaviourPunCallbacks
     {
         if(!PhotonNetwork.IsConnected)
             return;
-        // TriesToJoin is cleared in OnJoinedRoom, OnDisconnected or OnCreateRoomFailed.
+        // TriesToJoin is cleared in OnJoinedRoom, OnJoinRoomFailed, OnDisconnected or OnCreateRoomFailed.
         TriesToJoin = true;
         PhotonNetwork.JoinRoom(R_name.text);
     }
@@ -115,6 +115,7 @@ public class NetworkManager : MonoBehaviourPunCallbacks
     public override void OnJoinRoomFailed(short returnCode, string message)
     {
         Debug.Log("failed to join " + R_name.text);
+        TriesToJoin = false;
     }
 
     public override void OnJoinRandomFailed(short returnCode, string message)
