@@ -34,8 +34,6 @@ namespace Photon.Realtime
     {
         None,
         ServerTimeout,
-        ClientTimeout,
-        DisconnectByServer,
     }
 }
 
