@@ -50,7 +50,7 @@ public class BaseDriver : MonoBehaviour
 
         // The start point is random, so drivers on the same path spread out.
         destPoint = Random.Range(0, wayPoints.Count);
-        agent.destination = wayPoints.ToArray() [destPoint];
+        agent.destination = wayPoints[destPoint];
         // Without auto braking and with zero stopping distance, the agent keeps speed through
         // waypoints.
         agent.autoBraking = false;
