@@ -40,7 +40,7 @@ public class Manager : MonoBehaviour
 
             // The child order under Houses decides the type: indices 0 to 15 are one-clients, the
             // rest are multi-clients. More than 28 children overflow mClients.
-            if(i < 16){ // If it is one of the 16 one clients
+            if(i < oClients.Length){ // If it is one of the 16 one clients
                 if(GameObject.Find("Houses").transform.GetChild(i).GetComponent<OneClient>()){
                     oClients[i] = GameObject.Find("Houses").transform.GetChild(i).GetComponent<OneClient>();
                     oClients[i].Owner = this;
@@ -49,9 +49,9 @@ public class Manager : MonoBehaviour
             }
             else{ //the rest are multi clients
                 if(GameObject.Find("Houses").transform.GetChild(i).GetComponent<MultiClient>()){
-                    mClients[i-16] = GameObject.Find("Houses").transform.GetChild(i).GetComponent<MultiClient>();
-                    mClients[i-16].Owner = this;
-                    mClients[i-16].MultiClientStart();
+                    mClients[i-oClients.Length] = GameObject.Find("Houses").transform.GetChild(i).GetComponent<MultiClient>();
+                    mClients[i-oClients.Length].Owner = this;
+                    mClients[i-oClients.Length].MultiClientStart();
                 }
             }
         }

@@ -18,9 +18,9 @@ public class SafeHouse : MonoBehaviour
 
     public void SafeHouseStart(){
 
-        // There is one slot per real item, the same 7 as GameItem.Items without COUNT.
-        Items = new GameItem.Item[7];
-        ItemNames = new string[7];
+        // There is one slot per real item, as many as COUNT counts in GameItem.Items.
+        Items = new GameItem.Item[(int)GameItem.Items.COUNT];
+        ItemNames = new string[Items.Length];
 
         candyQuantity = falsepaperQuantity = treesQuantity = snowQuantity = swordsQuantity = cookiesQuantity = gunsQuantity = 99;
         //THESE ARE DEFAULT AMOUNTS -- if we want them to have more or less, change here
@@ -36,7 +36,7 @@ public class SafeHouse : MonoBehaviour
         Items[6].ChooseItem(GameItem.Items.GUNS, gunsQuantity);
 
         // Names follow slot order for the store UI.
-        for(int i = 0; i < 7; i++){
+        for(int i = 0; i < Items.Length; i++){
             ItemNames[i] = Items[i].GetItemType().ToString();
         }
     }
