@@ -59,11 +59,11 @@ public class FindNPC : MonoBehaviour
         if(controller){
             float moveLeftRight = Input.GetAxis("Horizontal") * speed;
             float moveForBack = Input.GetAxis("Vertical") * speed;
-            float moveave = Input.GetAxis("Arial") * speed;
+            float moveUpDown = Input.GetAxis("Arial") * speed;
 
 
 
-            Vector3 velocity = new Vector3(moveLeftRight, moveave, moveForBack);
+            Vector3 velocity = new Vector3(moveLeftRight, moveUpDown, moveForBack);
             // Clamping keeps diagonal input no faster than speed, which is 18 units per second.
             velocity = Vector3.ClampMagnitude(velocity, this.speed);
             
